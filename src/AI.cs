@@ -29,6 +29,7 @@ public class AI : MonoBehaviour {
     void Start()
     {
         animator = this.GetComponent<Animator>();
+        curNode = FindStartNode();
     }
 
     void Awake()
@@ -61,6 +62,10 @@ public class AI : MonoBehaviour {
             else
             {
                 // Within 1.5 units counts as arrival.
+                if (doesActions && curNode.GetComponent<Waypoint>().actionNode)
+                {
+                    StartCoroutine(DoAction());
+                }
                 curNode = FindNewNode();
                 newNode = null;
             }

@@ -86,7 +86,7 @@ public class MenuManager : MonoBehaviour {
 	}
 	
 	public void HidePanel(RectTransform panelRect) {
-
+		panelRect.anchoredPosition = new Vector2 (0,2000);
 	}
 	
 	public void LoadLevel(int levelID) {
