@@ -121,7 +121,7 @@ public static class Scenes
 
     /// <summary>
     /// The goat starts at L1TR (0, 0, 0) on odd levels, with apples, a MedKit, rat food, hydrants
-    /// and graves ahead (+z); at L2TR (60, 0, 0) on even levels, with the people ahead. Creatures
+    /// and graves ahead (+z); at L2TR (30, 0, 0) on even levels, with the people ahead. Creatures
     /// roam around (-30, 0, 10), the walkers' nodes stand around (-16, 0, -24).
     /// </summary>
     static void Game()
@@ -166,7 +166,7 @@ public static class Scenes
         pc.jumpSpeed = 2;
         pc.healthMax = pc.energyMax = pc.foodMax = 100;
         pc.L1TR = Make("L1TR", null, 0, 0, 0).transform;
-        pc.L2TR = Make("L2TR", null, 60, 0, 0).transform;
+        pc.L2TR = Make("L2TR", null, 30, 0, 0).transform;
         pc.TRASH = Host.Prefab(Make("TRASH", null, 0, 0, 0));
         pc.btrash = true;
 
@@ -230,13 +230,13 @@ public static class Scenes
 
         GameObject car = Thing("Car", "car", 4, -6);
         car.GetComponent<BoxCollider>().size = new Vector3(2, 1, 4);
-        CarTrigger trigger = Thing("CarTrigger", "Untagged", 20, 4).AddComponent<CarTrigger>();
+        CarTrigger trigger = Thing("CarTrigger", "Untagged", 14, -6).AddComponent<CarTrigger>();
         trigger.GetComponent<BoxCollider>().isTrigger = true;
-        trigger.car = Make("TriggerCar", null, 20, 0, 10);
-        trigger.carm = new[] { Make("carMarker1", null, 20, 0, 12, typeof(Renderer)), Make("carMarker2", null, 20, 0, 14, typeof(Renderer)) };
-        carAI driver = Make("DriverCar", null, 30, 0, -30, typeof(NavMeshAgent)).AddComponent<carAI>();
+        trigger.car = Make("TriggerCar", null, 14, 0, -2);
+        trigger.carm = new[] { Make("carMarker1", null, 14, 0, 0, typeof(Renderer)), Make("carMarker2", null, 14, 0, 2, typeof(Renderer)) };
+        carAI driver = Make("DriverCar", null, 50, 0, -30, typeof(NavMeshAgent)).AddComponent<carAI>();
         driver.GetComponent<NavMeshAgent>().speed = 5;
-        driver.target = Make("CarTarget", null, 30, 0, 30).transform;
+        driver.target = Make("CarTarget", null, 50, 0, 30).transform;
 
         BotController dog = Creature("Dog", "dog", "dog", 20, -30, 10);
         HealthIndicator hi = Make("HealthBar", dog.transform, 0, 2, 0).AddComponent<HealthIndicator>();
@@ -256,9 +256,9 @@ public static class Scenes
         Creature("Cat", "cat", "cat", 10, -36, 10);
 
         string[] types = { "man", "hippie", "man", "man", "man", "man", "emo", "man", "man", "man" };
-        for (int i = 0; i < 10; i++) Person(types[i] == "man" ? "Man" + i : types[i], types[i], 52 + 4 * (i % 5), 6 + 6 * (i / 5));
-        for (int i = 0; i < 3; i++) Person("Police" + i, "police", 56 + 4 * i, 18);
-        Person("ManDog", "dog", 68, 18);
+        for (int i = 0; i < 10; i++) Person(types[i] == "man" ? "Man" + i : types[i], types[i], 22 + 4 * (i % 5), 6 + 6 * (i / 5));
+        for (int i = 0; i < 3; i++) Person("Police" + i, "police", 26 + 4 * i, 18);
+        Person("ManDog", "dog", 38, 18);
 
         Node("Node0", -20, -28, 0);
         Node("Node1", -20, -20, 90).GetComponent<Waypoint>().trafficNode = true;
