@@ -104,7 +104,8 @@ public static class Scenes
 
     static GameObject Node(string name, float x, float z, float turn)
     {
-        GameObject n = Thing(name, "Node", x, z, typeof(Renderer));
+        GameObject n = Make(name, null, x, 0.5f, z, typeof(Renderer), typeof(BoxCollider));
+        n.tag = "Node";
         n.transform.rotation = Quaternion.Euler(new Vector3(0, turn, 0));
         n.AddComponent<Waypoint>().possibleNodes = new GameObject[4];
         return n;
