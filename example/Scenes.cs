@@ -262,11 +262,12 @@ public static class Scenes
         Person("ManDog", "dog", 38, 18);
 
         Node("Node0", -20, -28, 0);
-        Node("Node1", -20, -20, 90).GetComponent<Waypoint>().trafficNode = true;
+        Waypoint traffic = Node("Node1", -20, -20, 90).GetComponent<Waypoint>();
+        traffic.trafficNode = true;
+        traffic.trafficLight = Make("TrafficLight", null, -21, 0, -19, typeof(Light));
+        traffic.trafficLight.AddComponent<TrafficLight>();
         Node("Node2", -12, -20, 180).GetComponent<Waypoint>().actionNode = true;
         Node("Node3", -12, -28, 270);
-        TrafficLight light = Make("TrafficLight", null, -21, 0, -19, typeof(Light)).AddComponent<TrafficLight>();
-        GameObject.Find("Node1").GetComponent<Waypoint>().trafficLight = light.gameObject;
         Walker("Walker1", -22, -30);
         Walker("ActionWalker", -22, -18).doesActions = true;
         TestAnim anim = Make("TestAnim", null, 10, 0, -20, typeof(Animator)).AddComponent<TestAnim>();
