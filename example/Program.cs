@@ -104,14 +104,22 @@ public static class Program
         return Convert.ChangeType(arg, type, CultureInfo.InvariantCulture);
     }
 
-    static void Show(string name)
+    /// <summary>NAME, or a path PARENT/CHILD: the object named PARENT, inactive ones too, then its child.</summary>
+    static void Show(string path)
     {
-        GameObject g = Host.FindAny(name);
-        if (g == null) throw new ArgumentException("no object " + name);
-        Console.WriteLine(g.name + ": position " + g.transform.position + ", active " + g.activeInHierarchy);
+        string[] names = path.Split('/');
+        GameObject g = Host.FindAny(names[0]);
+        for (int i = 1; i < names.Length && g != null; i++)
+        {
+            Transform child = g.transform.Find(names[i]);
+            g = child == null ? null : child.gameObject;
+        }
+        if (g == null) throw new ArgumentException("no object " + path);
+        Vector3 rotation = g.transform.rotation.eulerAngles + Vector3.zero; // adding zero prints -0 as 0
+        Console.WriteLine(g.name + ": position " + g.transform.position + ", rotation " + rotation + ", active " + g.activeInHierarchy);
         foreach (Component c in g.GetComponents<Component>())
         {
-            if (c is Transform) continue;
+            if (c.GetType() == typeof(Transform)) continue;
             Type t = c.GetType();
             foreach (FieldInfo f in t.GetFields(BindingFlags.Public | BindingFlags.Instance))
             {
