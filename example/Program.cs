@@ -115,8 +115,7 @@ public static class Program
             g = child == null ? null : child.gameObject;
         }
         if (g == null) throw new ArgumentException("no object " + path);
-        Vector3 rotation = g.transform.rotation.eulerAngles + Vector3.zero; // adding zero prints -0 as 0
-        Console.WriteLine(g.name + ": position " + g.transform.position + ", rotation " + rotation + ", active " + g.activeInHierarchy);
+        Console.WriteLine(g.name + ": position " + g.transform.position + ", rotation " + g.transform.rotation.eulerAngles + ", active " + g.activeInHierarchy);
         foreach (Component c in g.GetComponents<Component>())
         {
             if (c.GetType() == typeof(Transform)) continue;

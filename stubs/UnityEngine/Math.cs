@@ -100,7 +100,8 @@ namespace UnityEngine
 
         static float Deg(double rad)
         {
-            double d = rad * 180 / Math.PI % 360;
+            // in [0, 360): adding 0 turns -0 into 0
+            double d = rad * 180 / Math.PI % 360 + 0;
             return (float)(d < 0 ? d + 360 : d);
         }
 
