@@ -29,15 +29,18 @@ public class optimizeLOD : MonoBehaviour {
 					x=0;
 				// Entries in g are used without a null check, so they must not be destroyed while
 				// this runs.
-				if(Vector3.Distance(g[x].transform.position, transform.position)<dist)
-					g[x].SetActive(true);
-				else
-					g[x].SetActive(false);
+				if(g.Length>0)
+				{
+					if(Vector3.Distance(g[x].transform.position, transform.position)<dist)
+						g[x].SetActive(true);
+					else
+						g[x].SetActive(false);
+				}
 				a+=1;
 				b+=1;
 				if(b>=gd.Length)
 					b=0;
-				if(gd[b]!=null)
+				if(gd.Length>0 && gd[b]!=null)
 				{
 					// Animals switch off at two-thirds of the scenery distance: a dist of 150
 					// keeps them active within 100.
@@ -49,7 +52,7 @@ public class optimizeLOD : MonoBehaviour {
 				c+=1;
 				if(c>=gb.Length)
 					c=0;
-				if(gb[c]!=null){
+				if(gb.Length>0 && gb[c]!=null){
 					if(Vector3.Distance(gb[c].transform.position, transform.position)<dist/1.5f)
 						gb[c].SetActive(true);
 					else

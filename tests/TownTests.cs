@@ -117,5 +117,20 @@ public class TownTests : SceneTest
         Assert.True(Find("TUTOR1").transform.localPosition.y > 0);
         Frames(4 * 60);
         Assert.Null(Find("TUTOR1"));
+
+        string[] tags = { "gd", "dog", "bird" };
+        foreach (string missing in tags)
+        {
+            Host.Load("menu");
+            GameObject[] far = Array.ConvertAll(Array.FindAll(tags, t => t != missing), t => new GameObject(t) { tag = t });
+            foreach (GameObject g in far) g.transform.position = new Vector3(300, 0, 300);
+            optimizeLOD lod = new GameObject("LOD").AddComponent<optimizeLOD>();
+            lod.dist = 150;
+            lod.iupd = 1;
+            lod.on = true;
+            Frames(2);
+            Assert.All(far, g => Assert.False(g.activeSelf));
+        }
+        Assert.DoesNotContain("IndexOutOfRange", Printed);
     }
 }
