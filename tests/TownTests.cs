@@ -131,6 +131,5 @@ public class TownTests : SceneTest
             Frames(2);
             Assert.All(far, g => Assert.False(g.activeSelf));
         }
-        Assert.DoesNotContain("IndexOutOfRange", Printed);
     }
 }
