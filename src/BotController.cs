@@ -138,8 +138,8 @@ public class BotController : MonoBehaviour
 
     void Update()
     {
-        // Bots act only while gameState is 0; otherwise they freeze, death countdown included.
-        if (gm.gameState == 0)
+        // Bots act only while gameState is Play; otherwise they freeze, death countdown included.
+        if (gm.gameState == GameManager.GameState.Play)
         {
             if (!isded)
             {
@@ -463,7 +463,7 @@ public class BotController : MonoBehaviour
                 {
                     GetComponent<Rigidbody>().GetComponent<Collider>().enabled = true;
                 }
-                // Counts down only while gameState is 0, so pausing delays removal.
+                // Counts down only while gameState is Play, so pausing delays removal.
                 dedtimer -= Time.deltaTime;
                 if (dedtimer < 0)
                 {

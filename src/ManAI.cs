@@ -37,7 +37,7 @@ public class ManAI : MonoBehaviour
 
     void Update()
     {
-        if (gm.gameState == 0)
+        if (gm.gameState == GameManager.GameState.Play)
         {
             if (!isded)
             {

@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// Drives the goat from joystick and button input, ticks the health, energy and food bars and
-/// checks the mission goal for the current level each frame while the game state is 0.
+/// checks the mission goal for the current level each frame while the game state is Play.
 /// </summary>
 public class PlayerController : MonoBehaviour {
 
@@ -458,7 +458,7 @@ public class PlayerController : MonoBehaviour {
 	}
 	void Update () {
 
-		if (gm.gameState == 0) {
+		if (gm.gameState == GameManager.GameState.Play) {
 			// Every 200 frames there is a one-in-six chance of a bleat, and only while the goat is
 			// idle.
 			if (Time.frameCount % 200 == 1 && Random.Range (1, 7) == 1 && anim.IsPlaying("Idle")) {
