@@ -35,7 +35,7 @@ public class Bar : MonoBehaviour {
         {
             pcur = a;
         }
-        dx = (float)pcur / (float)pmax;
+        dx = (float)pcur / pmax;
         if (dx > 1)
         {
             dx = 1;
@@ -62,7 +62,7 @@ public class Bar : MonoBehaviour {
     void Update () {
         // Recomputed every frame so direct writes to pcur or pmax also show; 30/120 gives scale
         // 0.25.
-        dx = (float)pcur / (float)pmax;
+        dx = (float)pcur / pmax;
         if (dx>1)
         {
             dx = 1;

@@ -160,13 +160,13 @@ public class BotController : MonoBehaviour
                         if (state == 1)
                         { 
                             // Only yaw is kept; pitch and roll are zeroed every frame.
-                            transform.rotation = Quaternion.Euler(new Vector3(0, (transform.rotation).eulerAngles.y + turnSpeed * Time.deltaTime, 0));
+                            transform.rotation = Quaternion.Euler(new Vector3(0, transform.rotation.eulerAngles.y + turnSpeed * Time.deltaTime, 0));
                             // Run moves at 5 × runSpeed units per second and walk at 2 ×.
                             transform.position += transform.forward * runSpeed * 5 *Time.deltaTime;
                         }
                         if (state == 2)
                         {
-                            transform.rotation = Quaternion.Euler(new Vector3(0, (transform.rotation).eulerAngles.y + turnSpeed * Time.deltaTime, 0));
+                            transform.rotation = Quaternion.Euler(new Vector3(0, transform.rotation.eulerAngles.y + turnSpeed * Time.deltaTime, 0));
                             transform.position += transform.forward * runSpeed * 2  * Time.deltaTime;
                         }
                         // Every 12th frame there is a 1-in-80 chance each of idle, run or walk;

@@ -56,9 +56,9 @@ public class CameraGUI : MonoBehaviour {
         }
         if (stats == true)
         {
-            if (GUI.Button(new Rect(Screen.width / 2 / 2 / 2 / 2 / 2 / 2 / 2, 35, 200, 20), "# if nodes = " + x + string.Empty))
+            if (GUI.Button(new Rect(Screen.width / 2 / 2 / 2 / 2 / 2 / 2 / 2, 35, 200, 20), "# if nodes = " + x))
             {}
-            if (GUI.Button(new Rect(Screen.width / 2 / 2 / 2 / 2 / 2 / 2 / 2, 65, 200, 20), "# if AI = " + y + string.Empty))
+            if (GUI.Button(new Rect(Screen.width / 2 / 2 / 2 / 2 / 2 / 2 / 2, 65, 200, 20), "# if AI = " + y))
             {}
             if (GUI.Button(new Rect(Screen.width / 2 / 2 / 2 / 2 / 2 / 2 / 2, 95, 200, 20), "Left click to spawn more AI"))
             {}

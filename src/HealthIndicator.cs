@@ -20,7 +20,7 @@ public class HealthIndicator : MonoBehaviour
         {
             // Pip i shows while health fraction × 10 − 0.1 exceeds i: 35/100 gives 3.4, lighting
             // pips 0–3; 0 health lights none.
-            proc = ((float)botc.healthCurrent/ (float)botc.healthMax)*10 - 0.1f;
+            proc = ((float)botc.healthCurrent/ botc.healthMax)*10 - 0.1f;
              if (proc >i)
             {
                 ind[i].SetActive(true);
