@@ -43,8 +43,8 @@ public class GameManager : MonoBehaviour {
 		}
 	}
 	
-	public void SetPlaySpeed(float di){
-		Time.timeScale = di;
+	public void SetPlaySpeed(float speed){
+		Time.timeScale = speed;
 
 	}
 	

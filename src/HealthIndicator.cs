@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class HealthIndicator : MonoBehaviour
 {
-    GameObject p;
+    GameObject cam;
     public BotController botc;
     public GameObject[] ind;
     public GameObject[] indb;
@@ -11,7 +11,7 @@ public class HealthIndicator : MonoBehaviour
     void Awake()
     {
         // Needs an object named Camera present when Awake runs.
-        p = GameObject.Find("Camera");
+        cam = GameObject.Find("Camera");
     }
 
     void Update()
@@ -32,6 +32,6 @@ public class HealthIndicator : MonoBehaviour
                 indb[i].SetActive(true);
             }
         }
-        transform.LookAt(p.transform.position);
+        transform.LookAt(cam.transform.position);
     }
 }

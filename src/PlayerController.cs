@@ -160,11 +160,11 @@ public class PlayerController : MonoBehaviour {
 
 		// Every object tagged "TR" is removed. Random.Range(1, 5) gives 1 to 4, so TRASH replaces
 		// it only on 2 or 3, about half the time.
-		GameObject[] traurs = GameObject.FindGameObjectsWithTag ("TR");
+		GameObject[] trashPoints = GameObject.FindGameObjectsWithTag ("TR");
 		if (btrash) {
-			for (int a = 0; a < traurs.Length; a++) {
-				Vector3 changePos = traurs [a].transform.position + new Vector3 (0, 1, 0);
-				Destroy (traurs [a]);
+			for (int a = 0; a < trashPoints.Length; a++) {
+				Vector3 changePos = trashPoints [a].transform.position + new Vector3 (0, 1, 0);
+				Destroy (trashPoints [a]);
 				int x = Random.Range (1, 5);
 				if(x==2)
 					Instantiate (TRASH, changePos, new Quaternion ());
